@@ -1,0 +1,158 @@
+using UnityEngine;
+
+/// <summary>
+/// Drives the spray, the pause state and the delayed fail or complete panels. Its static flags are
+/// read by the timer and the particle counter.
+/// </summary>
+public class GAMEStates : MonoBehaviour {
+
+	public AudioSource audio;
+	public  GameObject failed;
+	public GameObject waterfall;
+	public GameObject SideCam;
+
+	public GameObject pause;
+	public GameObject complete;
+	public GameObject butttons;
+	public GameObject loading;
+
+	public static bool ispauseActive;
+
+
+	public static bool isBtnClick;
+	bool isfail;
+	bool iscom;
+
+	int counter1;
+	
+	// Use this for initialization
+	void Start () {
+		isBtnClick = false;	
+		counter1 = 0;
+		audio = GetComponent<AudioSource>();
+	}
+    
+	// Update is called once per frame
+	void Update () {
+
+
+
+
+        // Holding L sprays and costs 0.1 health each frame. When L is released, the emitter sizes
+        // and energy drop to zero, so no particles are emitted.
+        if (CFInput.GetKey(KeyCode.L))
+        {
+
+            audio.mute = false;
+			isBtnClick =  true;
+			SideCam.SetActive(true);
+			 playerhealth.sethealth();
+            waterfall.GetComponent<Particalcollission>().enabled = true;
+            waterfall.GetComponent<EllipsoidParticleEmitter>().minSize = 1.69f;
+            waterfall.GetComponent<EllipsoidParticleEmitter>().maxSize = 2;
+            waterfall.GetComponent<EllipsoidParticleEmitter>().minEnergy = 4;
+        }
+        else
+        {
+
+            audio.mute = true;
+            isBtnClick = false;
+            SideCam.SetActive(false);
+            waterfall.GetComponent<Particalcollission>().enabled = false;
+            waterfall.GetComponent<EllipsoidParticleEmitter>().minSize = 0f;
+            waterfall.GetComponent<EllipsoidParticleEmitter>().maxSize = 0;
+            waterfall.GetComponent<EllipsoidParticleEmitter>().minEnergy = 0;
+        }
+	// A nonzero counter1 means the level has ended. It starts at 1, so the panel appears 39 frames
+	// later and the game then pauses.
+	if (counter1 > 0)
+		{
+			counter1++;	
+				if (counter1 == 40)
+				{
+					counter1 = 0;	
+					ispauseActive = true;
+					if (isfail)
+						failed.SetActive(true);
+
+						if (iscom)
+						complete.SetActive(true);
+				}
+		}	
+	
+		// This runs every frame, so the static flag alone decides pause. A timeScale of 0 also
+		// makes Time.deltaTime zero.
+		if (ispauseActive)
+			{
+				Time.timeScale = 0;
+				AudioListener.volume = 0;
+			}
+			else
+			{
+				AudioListener.volume = 1;
+				Time.timeScale = 1;		
+			}
+
+			// While the fail or complete panel is open, Escape does nothing. Visible buttons mean
+			// play is running, so Escape pauses.
+			if (Input.GetKeyDown(KeyCode.Escape) && failed.activeSelf == false && complete.activeSelf == false){
+			if (butttons.activeSelf)
+				ispause(true);
+			else
+				ispause(false);
+				
+			}
+	}
+
+	public void ispause(bool a){
+		if (a)
+			{
+				butttons.SetActive(false);
+				pause.SetActive(true);	
+				ispauseActive = true;	
+			}
+			else
+			{
+				butttons.SetActive(true);
+				pause.SetActive(false);			
+				ispauseActive = false;	
+			}
+	}
+	/// <summary>
+	/// Only the first end call counts, because it runs only while counter1 is 0.
+	/// </summary>
+	public void isfailed()
+	{
+		if (counter1 == 0)
+		{
+			butttons.SetActive(false);
+			counter1 = 1;
+			isfail = true;
+
+		}
+	}
+	public void isfinish(){
+
+		if (counter1 == 0)
+		{
+			// Stores the build index as "opl". LevelsScript unlocks level buttons 0 through this
+			// index.
+			if (Application.loadedLevelName != "Level10" && PlayerPrefs.GetInt("opl") < Application.loadedLevel)
+				PlayerPrefs.SetInt("opl",Application.loadedLevel);
+
+				counter1 = 1;
+			iscom = true;
+			butttons.SetActive(false);
+
+		}
+	}
+	/// <summary>
+	/// Statics persist across scene loads, so pause must be cleared before loading.
+	/// </summary>
+	public void resetvalue(){
+
+		ispauseActive = false;
+
+		loading.SetActive(true);
+	}
+}
