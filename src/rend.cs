@@ -37,12 +37,11 @@ public Camera uicam;
 			{
 				
 				
-				// The "red" button applies white.
 				if(hit.collider.name == "red"){
 					// Renderer.material gives each renderer its own material instance.
-					reng.material.color = Color.white;
-					reng2.material.color = Color.white;
-					reng3.material.color = Color.white;
+					reng.material.color = Color.red;
+					reng2.material.color = Color.red;
+					reng3.material.color = Color.red;
 				}
 				
 				if(hit.collider.name == "yellow"){
