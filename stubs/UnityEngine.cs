@@ -204,7 +204,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static readonly string[] buildList = { "MenuScene", "Level1", "Level2", "Level3", "Level4", "Level5", "Level6", "Level7", "Level8", "Level9", "Level10" };
+		internal static readonly string[] buildList = { "MenuScene", "Level1", "Level2", "Level3", "Level4", "Level5", "Level6", "Level7", "Level8", "Level9", "Level10" };
 		public static int loadedLevel;
 		public static string loadedLevelName => buildList[loadedLevel];
 
