@@ -143,7 +143,7 @@ public static class Host
 		var waterfall = New("waterfall", heli);
 		waterfall.AddComponent<Particalcollission>();
 		waterfall.AddComponent<EllipsoidParticleEmitter>();
-		for (int i = 1; i <= 4; i++) New("Fire" + i, x: 10 * i, y: 20).tag = "DestroyFire" + i;
+		for (int i = 1; i <= 4; i++) New("Fire" + i).tag = "DestroyFire" + i;
 		var point = Button("point", null, 0, 10, true);
 		point.tag = "point";
 		Button("Ground", null, 0, -10, true).tag = "HeliDestroypoint";

@@ -263,7 +263,7 @@ namespace UnityEngine
 			frame++;
 			var scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 			bool Runs(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy;
-			foreach (var b in scripts.Where(b => !b.started).ToList())
+			foreach (var b in scripts.Where(b => !b.started))
 				if (Runs(b)) { b.started = true; b.GetType().GetMethod("Start", Flags)?.Invoke(b, null); }
 			foreach (var b in scripts)
 				if (b.started && Runs(b)) b.GetType().GetMethod("Update", Flags)?.Invoke(b, null);
