@@ -38,9 +38,10 @@ public class GAMEStates : MonoBehaviour {
 
 
 
-        // Holding L sprays and costs 0.1 health each frame. When L is released, the emitter sizes
-        // and energy drop to zero, so no particles are emitted.
-        if (CFInput.GetKey(KeyCode.L))
+        // Holding L sprays and costs 0.1 health each frame while the game is not paused. When L is
+        // released or the game is paused, the emitter sizes and energy drop to zero, so no
+        // particles are emitted.
+        if (CFInput.GetKey(KeyCode.L) && !ispauseActive)
         {
 
             audio.mute = false;
@@ -93,9 +94,9 @@ public class GAMEStates : MonoBehaviour {
 				Time.timeScale = 1;		
 			}
 
-			// While the fail or complete panel is open, Escape does nothing. Visible buttons mean
-			// play is running, so Escape pauses.
-			if (Input.GetKeyDown(KeyCode.Escape) && failed.activeSelf == false && complete.activeSelf == false){
+			// While the level is ending or the fail or complete panel is open, Escape does nothing.
+			// Visible buttons mean play is running, so Escape pauses.
+			if (Input.GetKeyDown(KeyCode.Escape) && counter1 == 0 && failed.activeSelf == false && complete.activeSelf == false){
 			if (butttons.activeSelf)
 				ispause(true);
 			else

@@ -176,6 +176,9 @@ public class JobTests
 		Assert.False(O("SideCam").activeSelf);
 		Assert.False(water.GetComponent<Particalcollission>().enabled);
 		Assert.Equal((0f, 0f, 0f), (emitter.minSize, emitter.maxSize, emitter.minEnergy));
+		Run("key Escape", "hold L 10");
+		Assert.Equal(99f, playerhealth.playerhlth, 3);
+		Assert.False(water.GetComponent<Particalcollission>().enabled);
 	}
 
 	[Fact]
@@ -290,7 +293,7 @@ public class JobTests
 	public void OnlyTheFirstLevelEndCountsAndEscapeThenDoesNothing()
 	{
 		Play();
-		Run("button UIGamePlay isfinish", "button UIGamePlay isfailed", "wait 39", "key Escape", "wait 1");
+		Run("button UIGamePlay isfinish", "button UIGamePlay isfailed", "key Escape", "wait 38", "key Escape", "wait 1");
 		Assert.True(O("complete").activeSelf);
 		Assert.False(O("failed").activeSelf);
 		Assert.False(O("pause").activeSelf);
