@@ -20,13 +20,13 @@ public class timerscript : MonoBehaviour {
 		time -= Time.deltaTime;
 		
 		// The cast comes before the division. For example, 75.25 gives 01:15:25.
-		int mint = (int) time / 60;
-		int sec = (int)time % 60;
-		int mili = (int) (time * 100) % 100;
+		int minutes = (int) time / 60;
+		int seconds = (int)time % 60;
+		int hundredths = (int) (time * 100) % 100;
 		
 		
 		if (time > 0){
-			timetext.text = string.Format("{0:00}:{1:00}:{2:00}",mint,sec,mili);
+			timetext.text = string.Format("{0:00}:{1:00}:{2:00}",minutes,seconds,hundredths);
 		}
 		else
 			{
