@@ -215,7 +215,7 @@ public static class Host
 				+ $" {ColourName(Named("rotor").GetComponent<Renderer>().material.color)} {ColourName(Named("tail").GetComponent<Renderer>().material.color)}"
 				+ $" heli {On("PlayerHeli")} {heli.transform.position} gravity {(heli.GetComponent<Rigidbody>().useGravity ? "on" : "off")}"
 				+ $" controls {On("Controls")} | spray {(GAMEStates.isBtnClick ? "on" : "off")} sidecam {On("SideCam")}"
-				+ $" health {playerhealth.playerhlth:0.0} bar {Named("healthbar").transform.localScale.x:0.00}"
+				+ $" health {playerhealth.health:0.0} bar {Named("healthbar").transform.localScale.x:0.00}"
 				+ $" timer {Named("timer").GetComponent<TextMesh>().text} fires {Particalcollission.i}/{Particalcollission.j}/{Particalcollission.k}/{Particalcollission.f}"
 				+ $" | point {On("point")} text {On("text")} body {On("body")} wreck {On("2")}"
 				+ $" | paused {(GAMEStates.ispauseActive ? "yes" : "no")} timeScale {Time.timeScale} volume {AudioListener.volume}"

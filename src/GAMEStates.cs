@@ -47,7 +47,7 @@ public class GAMEStates : MonoBehaviour {
             audio.mute = false;
 			isBtnClick =  true;
 			SideCam.SetActive(true);
-			 playerhealth.sethealth();
+			 playerhealth.losehealth();
             waterfall.GetComponent<Particalcollission>().enabled = true;
             waterfall.GetComponent<EllipsoidParticleEmitter>().minSize = 1.69f;
             waterfall.GetComponent<EllipsoidParticleEmitter>().maxSize = 2;

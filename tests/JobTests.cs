@@ -170,14 +170,14 @@ public class JobTests
 		Assert.True(O("SideCam").activeSelf);
 		Assert.True(water.GetComponent<Particalcollission>().enabled);
 		Assert.Equal((1.69f, 2f, 4f), (emitter.minSize, emitter.maxSize, emitter.minEnergy));
-		Assert.Equal(99f, playerhealth.playerhlth, 3);
+		Assert.Equal(99f, playerhealth.health, 3);
 		Run("wait 1");
 		Assert.True(O("UIGamePlay").GetComponent<AudioSource>().mute);
 		Assert.False(O("SideCam").activeSelf);
 		Assert.False(water.GetComponent<Particalcollission>().enabled);
 		Assert.Equal((0f, 0f, 0f), (emitter.minSize, emitter.maxSize, emitter.minEnergy));
 		Run("key Escape", "hold L 10");
-		Assert.Equal(99f, playerhealth.playerhlth, 3);
+		Assert.Equal(99f, playerhealth.health, 3);
 		Assert.False(water.GetComponent<Particalcollission>().enabled);
 	}
 
@@ -197,7 +197,7 @@ public class JobTests
 		Play();
 		Run("hold L 100");
 		Assert.Equal(0.9f, O("healthbar").transform.localScale.x, 3);
-		playerhealth.playerhlth = 0;
+		playerhealth.health = 0;
 		Run("wait 40");
 		Assert.True(O("failed").activeSelf);
 	}
