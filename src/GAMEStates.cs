@@ -21,14 +21,14 @@ public class GAMEStates : MonoBehaviour {
 
 	public static bool isBtnClick;
 	bool isfail;
-	bool iscom;
+	bool iscomplete;
 
-	int counter1;
+	int endCounter;
 	
 	// Use this for initialization
 	void Start () {
 		isBtnClick = false;	
-		counter1 = 0;
+		endCounter = 0;
 		audio = GetComponent<AudioSource>();
 	}
     
@@ -64,19 +64,19 @@ public class GAMEStates : MonoBehaviour {
             waterfall.GetComponent<EllipsoidParticleEmitter>().maxSize = 0;
             waterfall.GetComponent<EllipsoidParticleEmitter>().minEnergy = 0;
         }
-	// A nonzero counter1 means the level has ended. It starts at 1, so the panel appears 39 frames
+	// A nonzero endCounter means the level has ended. It starts at 1, so the panel appears 39 frames
 	// later and the game then pauses.
-	if (counter1 > 0)
+	if (endCounter > 0)
 		{
-			counter1++;	
-				if (counter1 == 40)
+			endCounter++;	
+				if (endCounter == 40)
 				{
-					counter1 = 0;	
+					endCounter = 0;	
 					ispauseActive = true;
 					if (isfail)
 						failed.SetActive(true);
 
-						if (iscom)
+						if (iscomplete)
 						complete.SetActive(true);
 				}
 		}	
@@ -96,7 +96,7 @@ public class GAMEStates : MonoBehaviour {
 
 			// While the level is ending or the fail or complete panel is open, Escape does nothing.
 			// Visible buttons mean play is running, so Escape pauses.
-			if (Input.GetKeyDown(KeyCode.Escape) && counter1 == 0 && failed.activeSelf == false && complete.activeSelf == false){
+			if (Input.GetKeyDown(KeyCode.Escape) && endCounter == 0 && failed.activeSelf == false && complete.activeSelf == false){
 			if (butttons.activeSelf)
 				ispause(true);
 			else
@@ -105,8 +105,8 @@ public class GAMEStates : MonoBehaviour {
 			}
 	}
 
-	public void ispause(bool a){
-		if (a)
+	public void ispause(bool paused){
+		if (paused)
 			{
 				butttons.SetActive(false);
 				pause.SetActive(true);	
@@ -120,29 +120,29 @@ public class GAMEStates : MonoBehaviour {
 			}
 	}
 	/// <summary>
-	/// Only the first end call counts, because it runs only while counter1 is 0.
+	/// Only the first end call counts, because it runs only while endCounter is 0.
 	/// </summary>
 	public void isfailed()
 	{
-		if (counter1 == 0)
+		if (endCounter == 0)
 		{
 			butttons.SetActive(false);
-			counter1 = 1;
+			endCounter = 1;
 			isfail = true;
 
 		}
 	}
 	public void isfinish(){
 
-		if (counter1 == 0)
+		if (endCounter == 0)
 		{
 			// Stores the build index as "opl". LevelsScript unlocks level buttons 0 through this
 			// index.
 			if (Application.loadedLevelName != "Level10" && PlayerPrefs.GetInt("opl") < Application.loadedLevel)
 				PlayerPrefs.SetInt("opl",Application.loadedLevel);
 
-				counter1 = 1;
-			iscom = true;
+				endCounter = 1;
+			iscomplete = true;
 			butttons.SetActive(false);
 
 		}
