@@ -16,9 +16,9 @@ public class LevelsScript : MonoBehaviour {
 		
 		// "opl" reads 0 when nothing is saved, so index 0 is always open. The loop is inclusive,
 		// so opl must stay below levels.Length.
-		int oplmatch  = PlayerPrefs.GetInt("opl");
+		int lastUnlocked  = PlayerPrefs.GetInt("opl");
 		
-		for(int i = 0; i <= oplmatch;i++)
+		for(int i = 0; i <= lastUnlocked;i++)
 		{
 		// Unlocking clears the overlay tint and enables the collider. Locked buttons have no
 		// collider, so the raycast cannot pick them.
@@ -152,13 +152,13 @@ public class LevelsScript : MonoBehaviour {
 		
 	}	
 	
-	void ButtonSelector(string go,bool a){
+	void ButtonSelector(string buttonName,bool pressed){
 		
-		SpriteRenderer temp = GameObject.Find(go).GetComponent<SpriteRenderer>();
+		SpriteRenderer sprite = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
 		
-		if(a)
-		temp.color = Color.gray;
+		if(pressed)
+		sprite.color = Color.gray;
 						else
-		temp.color = Color.white;
+		sprite.color = Color.white;
 	}
 }
