@@ -194,7 +194,7 @@ public static class Host
 	static string On(string name) => Named(name).activeSelf ? "on" : "off";
 
 	static string ColourName(Color c) =>
-		new[] { ("white", Color.white), ("red", Color.red), ("yellow", Color.yellow), ("blue", Color.blue), ("green", Color.green), ("gray", Color.gray), ("clear", new Color(0, 0, 0, 0)) }
+		new[] { ("white", Color.white), ("red", Color.red), ("yellow", Color.yellow), ("blue", Color.blue), ("green", Color.green), ("gray", Color.gray), ("clear", Color.clear) }
 			.FirstOrDefault(n => n.Item2.Equals(c)).Item1 ?? c.ToString();
 
 	/// <summary>One line of what the scene shows now.</summary>

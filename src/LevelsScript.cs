@@ -22,7 +22,7 @@ public class LevelsScript : MonoBehaviour {
 		{
 		// Unlocking clears the overlay tint and enables the collider. Locked buttons have no
 		// collider, so the raycast cannot pick them.
-		levels[i].GetComponent<SpriteRenderer>().color = new Color(0,0,0,0);
+		levels[i].GetComponent<SpriteRenderer>().color = Color.clear;
 		levels[i].GetComponent<BoxCollider>().enabled =true;
 		}
 		

@@ -33,6 +33,7 @@ namespace UnityEngine
 		public static Color green => new Color(0, 1, 0, 1);
 		public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
 		public static Color red => new Color(1, 0, 0, 1);
+		public static Color clear => new Color(0, 0, 0, 0);
 		public override string ToString() => $"RGBA({r:0.00}, {g:0.00}, {b:0.00}, {a:0.00})";
 	}
 

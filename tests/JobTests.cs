@@ -96,7 +96,7 @@ public class JobTests
 	{
 		Start("MenuScene", opl: 1);
 		Run("button UiRoot Play", "wait 61");
-		Assert.Equal(new Color(0, 0, 0, 0), O("2").GetComponent<SpriteRenderer>().color);
+		Assert.Equal(Color.clear, O("2").GetComponent<SpriteRenderer>().color);
 		Assert.True(O("2").GetComponent<BoxCollider>().enabled);
 		Assert.False(O("3").GetComponent<BoxCollider>().enabled);
 
