@@ -43,7 +43,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J1_MenuShowsAndCachesAds()
+	public void MenuShowsAndCachesAds()
 	{
 		Start("MenuScene");
 		Assert.Equal(string.Join(Environment.NewLine,
@@ -54,7 +54,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_PlayFadesTheMenuAndHidesUiRootASecondLater()
+	public void PlayFadesTheMenuAndHidesUiRootASecondLater()
 	{
 		Start("MenuScene");
 		Run("button UiRoot Play");
@@ -69,14 +69,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_RateOpensTheStorePage()
+	public void RateOpensTheStorePage()
 	{
 		Start("MenuScene");
 		Assert.Contains("OpenURL: market://details?id=com.example.rescueflight", Printed("button UiRoot Rate"));
 	}
 
 	[Fact]
-	public void J4_BackKeyQuitsTheMenuAndLeavesTheLevelSelect()
+	public void BackKeyQuitsTheMenuAndLeavesTheLevelSelect()
 	{
 		Start("MenuScene");
 		Run("key Escape");
@@ -92,7 +92,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_LevelSelectUnlocksSavedLevelsAndLoadsATappedOne()
+	public void LevelSelectUnlocksSavedLevelsAndLoadsATappedOne()
 	{
 		Start("MenuScene", opl: 1);
 		Run("button UiRoot Play", "wait 61");
@@ -123,7 +123,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_GaragePaintsTheHeliAndGoStartsPlay()
+	public void GaragePaintsTheHeliAndGoStartsPlay()
 	{
 		Start("Level1");
 		var parts = new[] { O("body"), O("rotor"), O("tail") };
@@ -149,7 +149,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_HoldingPFliesForwardWithoutGravity()
+	public void HoldingPFliesForwardWithoutGravity()
 	{
 		Play();
 		Run("hold P 60");
@@ -160,7 +160,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_HoldingLSpraysAndCostsHealth()
+	public void HoldingLSpraysAndCostsHealth()
 	{
 		Play();
 		var water = O("waterfall");
@@ -182,7 +182,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_FireHitsCountOnlyWhileSpraying()
+	public void FireHitsCountOnlyWhileSpraying()
 	{
 		Play();
 		Run("hit Fire1");
@@ -192,7 +192,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_HealthBarScalesAndEmptyHealthFails()
+	public void HealthBarScalesAndEmptyHealthFails()
 	{
 		Play();
 		Run("hold L 100");
@@ -203,7 +203,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_TimerCountsDownShowsMinutesAndFailsAtZero()
+	public void TimerCountsDownShowsMinutesAndFailsAtZero()
 	{
 		Play();
 		var timer = O("UIGamePlay").GetComponent<timerscript>();
@@ -220,7 +220,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_PickupShowsTheTextAndACrashFails()
+	public void PickupShowsTheTextAndACrashFails()
 	{
 		Play();
 		Run("trigger point");
@@ -235,7 +235,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_LevelEndShowsThePanel39FramesLaterAndSavesProgress()
+	public void LevelEndShowsThePanel39FramesLaterAndSavesProgress()
 	{
 		Play("Level3", opl: 1);
 		Run("button UIGamePlay isfinish");
@@ -249,7 +249,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_EscapePausesAndResumes()
+	public void EscapePausesAndResumes()
 	{
 		Play();
 		Run("key Escape", "wait 1");
@@ -267,7 +267,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_FadeOutAndPingpongFadeIn()
+	public void FadeOutAndPingpongFadeIn()
 	{
 		Start("Level1");
 		fagde.isFading = true;
